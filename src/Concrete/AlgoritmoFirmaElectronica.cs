@@ -19,8 +19,7 @@ namespace Model.Concrete
         public XDocument firmar(string pathCertificado, string password)
         {
             XDocument xmlFirmado = null;
-            X509Certificate2 certificado = new X509Certificate2();
-            certificado.Import(pathCertificado, password, X509KeyStorageFlags.MachineKeySet);
+            X509Certificate2 certificado = new X509Certificate2(pathCertificado, password, X509KeyStorageFlags.MachineKeySet);
             XadesService xadesService = new XadesService();
             SignatureParameters parametros = new SignatureParameters();
             parametros.SignaturePolicyInfo = new SignaturePolicyInfo();

@@ -32,7 +32,7 @@ namespace Model.Concrete
             XElement mensaje = new XElement(nameSpace.namespaceMR + "Mensaje", mensajeReceptor.Mensaje);
             XElement montoTotalImpuestos = new XElement(nameSpace.namespaceMR + "MontoTotalImpuestos", mensajeReceptor.MontoTotalImpuestos);
             XElement totalFactura = new XElement(nameSpace.namespaceMR + "TotalFactura", mensajeReceptor.Total);
-            XElement numCedulaReceptor = new XElement(nameSpace.namespaceMR + "NumeroCedulaReceptor", mensajeReceptor.Total);
+            XElement numCedulaReceptor = new XElement(nameSpace.namespaceMR + "NumeroCedulaReceptor", mensajeReceptor.CedulaReceptor);
             XElement numeroConsecutivoReceptor = new XElement(nameSpace.namespaceMR + "NumeroConsecutivoReceptor", mensajeReceptor.NumeroConsecutivoReceptor);
 
             //Creamos el arbol xml con todos sus elementos

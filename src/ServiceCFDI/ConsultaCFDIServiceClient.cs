@@ -77,15 +77,15 @@ namespace Model.ServiceCFDI {
         }
         
         public ConsultaCFDIServiceClient(string endpointConfigurationName) : 
-                base(endpointConfigurationName) {
+                base(GetBindingForEndpoint(endpointConfigurationName), GetEndpointAddress(endpointConfigurationName)) {
         }
         
         public ConsultaCFDIServiceClient(string endpointConfigurationName, string remoteAddress) : 
-                base(endpointConfigurationName, remoteAddress) {
+                base(GetBindingForEndpoint(endpointConfigurationName), new System.ServiceModel.EndpointAddress(remoteAddress)) {
         }
         
         public ConsultaCFDIServiceClient(string endpointConfigurationName, System.ServiceModel.EndpointAddress remoteAddress) : 
-                base(endpointConfigurationName, remoteAddress) {
+                base(GetBindingForEndpoint(endpointConfigurationName), remoteAddress) {
         }
         
         public ConsultaCFDIServiceClient(System.ServiceModel.Channels.Binding binding, System.ServiceModel.EndpointAddress remoteAddress) : 

@@ -1,0 +1,10 @@
+namespace Model.Entities
+{
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType = true, Namespace = "https://tribunet.hacienda.go.cr/docs/esquemas/2017/v4.2/facturaElectronica")]
+    public class FacturaElectronicaLineaDetalleCodigo
+    {
+        public byte Tipo { get; set; }
+
+        public uint Codigo { get; set; }
+    }
+}

@@ -1,0 +1,32 @@
+namespace Model.Entities
+{
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType = true, Namespace = "https://tribunet.hacienda.go.cr/docs/esquemas/2017/v4.2/facturaElectronica")]
+    public class FacturaElectronicaResumenFactura
+    {
+        public string CodigoMoneda { get; set; }
+
+        public decimal TipoCambio { get; set; }
+
+        public decimal TotalServGravados { get; set; }
+
+        public decimal TotalServExentos { get; set; }
+
+        public decimal TotalMercanciasGravadas { get; set; }
+
+        public decimal TotalMercanciasExentas { get; set; }
+
+        public decimal TotalGravado { get; set; }
+
+        public decimal TotalExento { get; set; }
+
+        public decimal TotalVenta { get; set; }
+
+        public decimal TotalDescuentos { get; set; }
+
+        public decimal TotalVentaNeta { get; set; }
+
+        public decimal TotalImpuesto { get; set; }
+
+        public decimal TotalComprobante { get; set; }
+    }
+}

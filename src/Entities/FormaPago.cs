@@ -1,0 +1,10 @@
+namespace Model.Entities
+{
+    /// <summary>
+    /// Payment form catalogue entry.
+    /// </summary>
+    public class FormaPago
+    {
+        public string Forma { get; set; }
+    }
+}

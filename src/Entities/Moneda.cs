@@ -1,0 +1,10 @@
+namespace Model.Entities
+{
+    /// <summary>
+    /// Currency catalogue entry.
+    /// </summary>
+    public class Moneda
+    {
+        public string Nombre { get; set; }
+    }
+}

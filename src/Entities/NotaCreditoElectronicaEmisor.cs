@@ -1,0 +1,16 @@
+namespace Model.Entities
+{
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType = true, Namespace = "https://tribunet.hacienda.go.cr/docs/esquemas/2017/v4.2/notaCreditoElectronica")]
+    public class NotaCreditoElectronicaEmisor
+    {
+        public string Nombre { get; set; }
+
+        public NotaCreditoElectronicaIdentificacion Identificacion { get; set; }
+
+        public NotaCreditoElectronicaUbicacion Ubicacion { get; set; }
+
+        public NotaCreditoElectronicaTelefono Telefono { get; set; }
+
+        public string CorreoElectronico { get; set; }
+    }
+}
