@@ -2,6 +2,7 @@ using Model.Entities;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Net;
 using System.Net.Http;
 using System.Net.Http.Headers;
@@ -16,8 +17,8 @@ namespace Model.Concrete
     {
         private string IDT_CLIENT_ID = "api-stag";
         private string IDP_CLIENT_ID = "api-prod";
-        private string IDT_URI = "https://idp.comprobanteselectronicos.go.cr/auth/realms/rut-stag/protocol/openid-connect/token";
-        private string IDP_URI = "https://idp.comprobanteselectronicos.go.cr/auth/realms/rut/protocol/openid-connect/token";
+        private string IDT_URI = ConfigurationManager.AppSettings["IDT_URI"] ?? "https://idp.comprobanteselectronicos.go.cr/auth/realms/rut-stag/protocol/openid-connect/token";
+        private string IDP_URI = ConfigurationManager.AppSettings["IDP_URI"] ?? "https://idp.comprobanteselectronicos.go.cr/auth/realms/rut/protocol/openid-connect/token";
         public string accessToken { get; set; }
         public string refreshToken { get; set; }
         public bool IsFail { get; set; }

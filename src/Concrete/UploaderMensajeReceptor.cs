@@ -92,8 +92,8 @@ namespace Model.Concrete
             // Local time with its UTC offset, for example ending in "-06:00".
             recepcion.fecha = DateTime.Now.ToString("yyyy-MM-ddTHH:mm:sszzz");
             // XDocument.ToString() leaves out the XML declaration, and this text is what gets
-            // Base64-encoded.
-            recepcion.comprobanteXml = Codificador.EncodeStrToBase64(xmlFactura.ToString());
+            // Base64-encoded. It is written without re-indenting, which would break the signature.
+            recepcion.comprobanteXml = Codificador.EncodeStrToBase64(xmlFactura.ToString(SaveOptions.DisableFormatting));
             return recepcion;
         }
 

@@ -79,6 +79,7 @@ namespace Model.Services
                 {
                     LogErrores = "Error al obtener token";
                     Console.WriteLine("Error con el token");
+                    consultadoConExito = false;
                 }
 
             }

@@ -72,6 +72,7 @@ namespace Model.Services
                 } else
                 {
                     LogErrores = "Error al obtener token";
+                    consultadoConExito = false;
                 }
 
             }
@@ -105,7 +106,7 @@ namespace Model.Services
             var uploader = new UploaderNotaCreditoElectronica(configuracion.Produccion);
             // BuildXml catches its own errors and returns null, which is rejected below. In that
             // case LogErrores keeps only the generic message thrown there.
-            var xml = BuildXml(notaCreditoElectronica, creditMemo, false);
+            var xml = BuildXml(notaCreditoElectronica, creditMemo, true);
 
             try
             {
