@@ -25,7 +25,6 @@ namespace Model.Tests
 
         private static string crearCertificado()
         {
-            File.Delete("model-tests.db");
             using (RSA rsa = RSA.Create(2048))
             {
                 var request = new CertificateRequest("CN=Empresa de Prueba", rsa, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
