@@ -24,7 +24,7 @@ namespace Model.Concrete
             if (!(parts.Count < 2))
             {
                 letter += getAsCentena(parts[1]);
-                letter += getMonedaMillares(number);
+                if (parts[1] != 0) letter += getMonedaMillares(number);
             }
             if (!(parts.Count < 1))
             {

@@ -18,6 +18,8 @@ namespace Model.Tests
             Assert.Equal("UN PESO 00/100", convertidor.parse(1));
             Assert.Equal("DOS MILLONES QUINIENTOS MIL CUARENTA Y CINCO PESOS 07/100", convertidor.parse(2500045.07));
             Assert.Equal("DIECISIETE MIL DOSCIENTOS ONCE PESOS 00/100", convertidor.parse(17211));
+            Assert.Equal("UN MILLON PESOS 00/100", convertidor.parse(1000000));
+            Assert.Equal("DOS MILLONES TRESCIENTOS PESOS 00/100", convertidor.parse(2000300));
         }
 
         [Fact]
