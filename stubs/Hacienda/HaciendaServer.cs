@@ -14,63 +14,26 @@ using System.Security.Cryptography.Xml;
 using System.Text;
 using System.Text.Json;
 using System.Text.Json.Nodes;
-using System.Threading.Tasks;
 using System.Xml;
 using System.Xml.Linq;
+using Stubs;
 
 namespace Hacienda
 {
-    public class HaciendaServer : IDisposable
+    public class HaciendaServer : ServidorLocal
     {
-        private readonly HttpListener listener = new HttpListener();
         private readonly string usuario;
         private readonly string clave;
         private readonly ConcurrentDictionary<string, bool> tokens = new ConcurrentDictionary<string, bool>();
         private readonly ConcurrentDictionary<string, JsonObject> documentos = new ConcurrentDictionary<string, JsonObject>();
 
-        public HaciendaServer(int port, string usuario, string clave)
+        public HaciendaServer(int port, string usuario, string clave) : base(port)
         {
             this.usuario = usuario;
             this.clave = clave;
-            listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
         }
 
-        public void Start()
-        {
-            listener.Start();
-            Task.Run(escuchar);
-        }
-
-        public void Dispose()
-        {
-            listener.Close();
-        }
-
-        private async Task escuchar()
-        {
-            while (listener.IsListening)
-            {
-                HttpListenerContext context;
-                try
-                {
-                    context = await listener.GetContextAsync();
-                }
-                catch (Exception)
-                {
-                    return;
-                }
-                try
-                {
-                    atender(context);
-                }
-                catch (Exception e)
-                {
-                    responder(context, 500, e.Message);
-                }
-            }
-        }
-
-        private void atender(HttpListenerContext context)
+        protected override void atender(HttpListenerContext context)
         {
             HttpListenerRequest request = context.Request;
             string path = request.Url.AbsolutePath;
@@ -207,12 +170,7 @@ namespace Hacienda
 
         private static void responder(HttpListenerContext context, int status, string json)
         {
-            byte[] bytes = Encoding.UTF8.GetBytes(json);
-            context.Response.StatusCode = status;
-            context.Response.ContentType = "application/json";
-            context.Response.ContentLength64 = bytes.Length;
-            context.Response.OutputStream.Write(bytes, 0, bytes.Length);
-            context.Response.Close();
+            responder(context, status, "application/json", json);
         }
     }
 }

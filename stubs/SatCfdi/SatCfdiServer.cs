@@ -9,63 +9,31 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Text;
-using System.Threading.Tasks;
 using System.Xml.Linq;
+using Stubs;
 
 namespace SatCfdi
 {
-    public class SatCfdiServer : IDisposable
+    public class SatCfdiServer : ServidorLocal
     {
         private const string Action = "http://tempuri.org/IConsultaCFDIService/Consulta";
         private static readonly XNamespace soap = "http://schemas.xmlsoap.org/soap/envelope/";
         private static readonly XNamespace tempuri = "http://tempuri.org/";
         private static readonly XNamespace acuse = "http://schemas.datacontract.org/2004/07/Sat.Cfdi.Negocio.ConsultaCfdi.Servicio";
 
-        private readonly HttpListener listener = new HttpListener();
         private readonly string[][] cfdis;
 
-        public SatCfdiServer(int port)
+        public SatCfdiServer(int port) : base(port)
         {
             cfdis = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "cfdis.csv")).Skip(1)
                 .Select(l => l.Split(',')).ToArray();
-            listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
         }
 
-        public void Start()
-        {
-            listener.Start();
-            Task.Run(escuchar);
-        }
-
-        public void Dispose()
-        {
-            listener.Close();
-        }
-
-        private async Task escuchar()
-        {
-            while (listener.IsListening)
-            {
-                HttpListenerContext context;
-                try
-                {
-                    context = await listener.GetContextAsync();
-                }
-                catch (Exception)
-                {
-                    return;
-                }
-                atender(context);
-            }
-        }
-
-        private void atender(HttpListenerContext context)
+        protected override void atender(HttpListenerContext context)
         {
             if (context.Request.HttpMethod != "POST" || context.Request.Headers["SOAPAction"]?.Trim('"') != Action)
             {
-                context.Response.StatusCode = 404;
-                context.Response.Close();
+                responder(context, 404, "text/plain", "");
                 return;
             }
             XDocument peticion = XDocument.Load(context.Request.InputStream);
@@ -80,11 +48,7 @@ namespace SatCfdi
                         new XElement(tempuri + "ConsultaResult", new XAttribute(XNamespace.Xmlns + "a", acuse),
                             new XElement(acuse + "CodigoEstatus", cfdi == null ? "N - 602: Comprobante no encontrado." : "S - Comprobante obtenido satisfactoriamente."),
                             new XElement(acuse + "Estado", cfdi == null ? "No Encontrado" : cfdi[4]))))));
-            byte[] bytes = Encoding.UTF8.GetBytes(respuesta.ToString(SaveOptions.DisableFormatting));
-            context.Response.ContentType = "text/xml; charset=utf-8";
-            context.Response.ContentLength64 = bytes.Length;
-            context.Response.OutputStream.Write(bytes, 0, bytes.Length);
-            context.Response.Close();
+            responder(context, 200, "text/xml; charset=utf-8", respuesta.ToString(SaveOptions.DisableFormatting));
         }
 
         private static bool igual(string valor, Dictionary<string, string> parametros, string nombre)
