@@ -27,7 +27,7 @@ namespace Model.Concrete
             parametros.SignaturePolicyInfo.PolicyHash = "NmI5Njk1ZThkNzI0MmIzMGJmZDAyNDc4YjUwNzkzODM2NTBiOWUxNTBkMmI2YjgzYzZjM2I5NTZlNDQ4OWQzMQ==";
             parametros.SignatureMethod = SignatureMethod.RSAwithSHA512;
             parametros.SignaturePolicyInfo.PolicyDigestAlgorithm = DigestMethod.SHA512;
-            parametros.SignaturePackaging = SignaturePackaging.ENVELOPING;
+            parametros.SignaturePackaging = SignaturePackaging.ENVELOPED;
             parametros.DataFormat = new DataFormat();
             parametros.DigestMethod = DigestMethod.SHA512;
             parametros.Signer = new FirmaXadesNet.Crypto.Signer(certificado);

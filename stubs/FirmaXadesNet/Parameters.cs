@@ -41,10 +41,10 @@ namespace FirmaXadesNet.Crypto
 
 namespace FirmaXadesNet.Signature.Parameters
 {
-    /// <summary>ENVELOPING: the signature holds the signed document in an Object.</summary>
+    /// <summary>ENVELOPED: the signature goes inside the signed document, as its last child.</summary>
     public enum SignaturePackaging
     {
-        ENVELOPING
+        ENVELOPED
     }
 
     public class DataFormat

@@ -1,7 +1,8 @@
 // Stand-in for the FirmaXadesNet signing library, which is not served here. It signs for real
-// with System.Security.Cryptography.Xml: an enveloping XML signature over the whole input
-// document, the certificate in KeyInfo, and XAdES signed properties (signing time, the signing
-// certificate's digest, the signature policy) referenced from SignedInfo.
+// with System.Security.Cryptography.Xml: an enveloped XML signature over the whole input
+// document, appended as its last child, with the certificate in KeyInfo and XAdES signed
+// properties (signing time, the signing certificate's digest, the signature policy) referenced
+// from SignedInfo.
 using FirmaXadesNet.Signature.Parameters;
 using System;
 using System.IO;
@@ -34,33 +35,26 @@ namespace FirmaXadesNet
 
         public SignatureDocument Sign(Stream input, SignatureParameters parameters)
         {
-            var content = new XmlDocument { PreserveWhitespace = true };
-            content.Load(input);
+            var document = new XmlDocument { PreserveWhitespace = true };
+            document.Load(input);
             X509Certificate2 certificate = parameters.Signer.Certificate;
             string id = Guid.NewGuid().ToString("N");
 
-            var document = new XmlDocument { PreserveWhitespace = true };
-            XmlElement contentObject = document.CreateElement("Object", SignedXml.XmlDsigNamespaceUrl);
-            contentObject.SetAttribute("Id", "Object-" + id);
-            contentObject.AppendChild(document.ImportNode(content.DocumentElement, true));
-
-            var signedXml = new XadesSignedXml();
+            var signedXml = new XadesSignedXml(document);
             signedXml.SigningKey = certificate.GetRSAPrivateKey();
             signedXml.Signature.Id = "Signature-" + id;
             signedXml.SignedInfo.CanonicalizationMethod = SignedXml.XmlDsigExcC14NTransformUrl;
             signedXml.SignedInfo.SignatureMethod = parameters.SignatureMethod.URI;
-            signedXml.AddObject(loadObject(contentObject));
             signedXml.AddObject(loadObject(createQualifyingProperties(document, id, certificate, parameters)));
-            signedXml.AddReference(createReference("#Object-" + id, null, parameters));
+            signedXml.AddReference(createReference("", null, parameters));
             signedXml.AddReference(createReference("#SignedProperties-" + id, "http://uri.etsi.org/01903#SignedProperties", parameters));
             var keyInfo = new KeyInfo();
             keyInfo.AddClause(new KeyInfoX509Data(certificate));
             signedXml.KeyInfo = keyInfo;
             signedXml.ComputeSignature();
 
-            var signed = new XmlDocument { PreserveWhitespace = true };
-            signed.AppendChild(signed.ImportNode(signedXml.GetXml(), true));
-            return new SignatureDocument(signed);
+            document.DocumentElement.AppendChild(document.ImportNode(signedXml.GetXml(), true));
+            return new SignatureDocument(document);
         }
 
         private static DataObject loadObject(XmlElement element)
@@ -73,6 +67,10 @@ namespace FirmaXadesNet
         private static Reference createReference(string uri, string type, SignatureParameters parameters)
         {
             var reference = new Reference(uri) { DigestMethod = parameters.DigestMethod.URI, Type = type };
+            if (uri == "")
+            {
+                reference.AddTransform(new XmlDsigEnvelopedSignatureTransform());
+            }
             reference.AddTransform(new XmlDsigExcC14NTransform());
             return reference;
         }
@@ -110,7 +108,9 @@ namespace FirmaXadesNet
 
         private static XmlElement append(XmlElement parent, string ns, string name, string text)
         {
-            string prefix = ns == XadesNamespace ? "xades:" : "ds:";
+            // Signature elements take the signature's default namespace: where the signed document
+            // binds a ds prefix itself, a prefixed element would be written back unprefixed.
+            string prefix = ns == XadesNamespace ? "xades:" : "";
             XmlElement element = parent.OwnerDocument.CreateElement(prefix + name, ns);
             if (text != null)
             {
@@ -127,6 +127,10 @@ namespace FirmaXadesNet
     /// </summary>
     internal class XadesSignedXml : SignedXml
     {
+        public XadesSignedXml(XmlDocument document) : base(document)
+        {
+        }
+
         public override XmlElement GetIdElement(XmlDocument document, string idValue)
         {
             XmlElement element = base.GetIdElement(document, idValue);

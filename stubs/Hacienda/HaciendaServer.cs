@@ -2,7 +2,8 @@
 // identity server (OpenID Connect password grant) and its reception API (recepcion, status,
 // logout). An HTTP server on 127.0.0.1, on the port it is given. It issues real tokens for the
 // credentials it was started with, keeps every document it receives, and decides each one: a
-// document is accepted when its XML signature verifies and its Clave is the one posted.
+// document is accepted when it carries its XML signature inside (enveloped), the signature
+// verifies and its Clave is the one posted.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -115,8 +116,8 @@ namespace Hacienda
         }
 
         /// <summary>
-        /// Accepted when the document is signed, its signature verifies and its Clave is the one
-        /// posted; the answer is a MensajeHacienda document, in Base64.
+        /// Accepted when the document carries its signature inside, the signature verifies and its
+        /// Clave is the one posted; the answer is a MensajeHacienda document, in Base64.
         /// </summary>
         private static JsonObject decidir(string claveDocumento, string cedulaEmisor, string comprobante)
         {
@@ -132,6 +133,10 @@ namespace Hacienda
                 if (firma == null)
                 {
                     detalle = "El comprobante no esta firmado.";
+                }
+                else if (firma.ParentNode != documento.DocumentElement)
+                {
+                    detalle = "La firma no esta dentro del comprobante.";
                 }
                 else if (claveXml != claveDocumento)
                 {

@@ -157,8 +157,11 @@ namespace Model.Tests
             Assert.StartsWith("<?xml version=\"1.0\" encoding=\"utf-8\"?>", texto);
             var documento = new XmlDocument { PreserveWhitespace = true };
             documento.LoadXml(texto);
+            // Enveloped: the signature is the last child of the document, which stays the root.
+            XmlNode nodoFirma = documento.DocumentElement.LastChild;
+            Assert.Equal("FacturaElectronica", documento.DocumentElement.LocalName);
             var firma = new SignedXml(documento);
-            firma.LoadXml(documento.DocumentElement);
+            firma.LoadXml((XmlElement)nodoFirma);
             var certificado = X509CertificateLoader.LoadPkcs12FromFile(TestSupport.RutaCertificado, TestSupport.PasswordCertificado);
             Assert.True(firma.CheckSignature(certificado, true));
             Assert.Equal(2, firma.SignedInfo.References.Count);
