@@ -24,11 +24,10 @@ namespace Model.Concrete
         public bool IsFail { get; set; }
         public string FailDescription { get; set; }
         /// <summary>
-        /// Callers cannot await this method. The status check and failure fields are settled before
-        /// it returns, but accessToken and refreshToken are set only after the awaited body read
-        /// completes.
+        /// Blocks until the answer is read: the token and failure fields are all settled when it
+        /// returns.
         /// </summary>
-        public async void consultar(string usuario, string password, bool isProduccion = false)
+        public void consultar(string usuario, string password, bool isProduccion = false)
         {
             // Reset first so a reused instance does not keep a previous outcome.
             accessToken = "";
@@ -64,7 +63,7 @@ namespace Model.Concrete
                 }
                 else
                 {
-                    string res = await response.Content.ReadAsStringAsync();
+                    string res = response.Content.ReadAsStringAsync().Result;
                     var tk = JsonConvert.DeserializeObject<Token>(res);
                     accessToken = tk.access_token;
                     refreshToken = tk.refresh_token;
