@@ -50,6 +50,7 @@ namespace Model.Entities
         public DateTime FechaCreacion { get; set; }
         public static string TIPO_DOC_FACTURA = "Factura";
         public static string TIPO_DOC_NOTACREDITO = "Nota de Crédito";
+        public static string TIPO_DOC_NOTADEBITO = "Nota de Débito";
         public static string TIPO_RECEPCION = "Recepcion de documento";        
         public string TipoDocumento { get; set; }
         public string TipoDocumentoRecepcion { get; set; }

@@ -158,7 +158,7 @@ namespace Model.Services
                         using (var context = new EFDbContext())
                         {
 
-                            registroHistorial = createRegistro(facturaElectronica, invoice, null, xmlInUtf8);
+                            registroHistorial = createRegistro(facturaElectronica, invoice, null, xmlInUtf8, isNotaDebito);
 
                             var empresa = context.Empresas.FirstOrDefault();
                             // The counter advances only after a successful upload, and it is saved
@@ -248,7 +248,7 @@ namespace Model.Services
         /// respuesta may be null. In that case the JSON fields become "", RespuestaXml becomes the
         /// literal text "null", and both state fields stay null.
         /// </summary>
-        private RegistroHistorial createRegistro(FacturaElectronica facturaElectronica, Invoice invoice, RespuestasFacturacion respuesta, string xml)
+        private RegistroHistorial createRegistro(FacturaElectronica facturaElectronica, Invoice invoice, RespuestasFacturacion respuesta, string xml, bool isNotaDebito)
         {
             var registroHistorial = new RegistroHistorial();
 
@@ -265,7 +265,7 @@ namespace Model.Services
 
             // Both dates take the local clock at the moment the record is created.
             registroHistorial.FechaCreacion = DateTime.Now;
-            registroHistorial.TipoDocumento = RegistroHistorial.TIPO_DOC_FACTURA;
+            registroHistorial.TipoDocumento = isNotaDebito ? RegistroHistorial.TIPO_DOC_NOTADEBITO : RegistroHistorial.TIPO_DOC_FACTURA;
             registroHistorial.FechaEmision = DateTime.Now;
             registroHistorial.NombreEmpresaEmisor = facturaElectronica.Emisor.Nombre;
             registroHistorial.TipoIdentificacion = facturaElectronica.Emisor.Identificacion.Tipo.ToString();

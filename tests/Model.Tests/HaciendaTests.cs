@@ -97,6 +97,7 @@ namespace Model.Tests
             RegistroHistorial registro = await servicioFacturas().Facturar(factura, TestSupport.crearInvoice(), true);
 
             Assert.Contains("<NotaDebitoElectronica", registro.FacturaXml);
+            Assert.Equal(RegistroHistorial.TIPO_DOC_NOTADEBITO, registro.TipoDocumento);
             Assert.Equal(8, empresa().NumeroComprobanteActual);
             Assert.Equal("aceptado", (await estadoEnHacienda(factura.Clave)).ind_estado);
         }
