@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 
 namespace Model.Concrete
@@ -74,9 +75,11 @@ namespace Model.Concrete
         private string casosEspeciales(string letter,double number)
         {
             if (letter.Contains("ciento pesos") ||
+                letter.Contains("ciento mil ") ||
                 letter.Contains("ciento millones"))
             {
                 letter = letter.Replace("ciento pesos","cien pesos");
+                letter = letter.Replace("ciento mil ", "cien mil ");
                 letter = letter.Replace("ciento millones", "cien millones");
             }
             return letter;
@@ -150,9 +153,9 @@ namespace Model.Concrete
         private string getFraccion(double number)
         {
             string fraction = "00/100";
-            if (number.ToString().Contains('.'))
+            if (number.ToString(CultureInfo.InvariantCulture).Contains('.'))
             {
-                string[] nums = number.ToString().Split('.');
+                string[] nums = number.ToString(CultureInfo.InvariantCulture).Split('.');
                 string node = nums[nums.Length - 1];
                 double auxNumber = double.Parse(node);
                 if (auxNumber <= 9 && node.Length <= 1)

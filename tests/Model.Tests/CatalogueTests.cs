@@ -2,6 +2,7 @@ using Model.Concrete;
 using Model.Entities;
 using Model.Mocks;
 using System.Collections.Generic;
+using System.Globalization;
 using Xunit;
 
 namespace Model.Tests
@@ -20,6 +21,19 @@ namespace Model.Tests
             Assert.Equal("DIECISIETE MIL DOSCIENTOS ONCE PESOS 00/100", convertidor.parse(17211));
             Assert.Equal("UN MILLON PESOS 00/100", convertidor.parse(1000000));
             Assert.Equal("DOS MILLONES TRESCIENTOS PESOS 00/100", convertidor.parse(2000300));
+            Assert.Equal("CIEN MIL PESOS 00/100", convertidor.parse(100000));
+
+            // The cents do not depend on the decimal separator of the current culture.
+            CultureInfo cultura = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("es-CR");
+            try
+            {
+                Assert.Equal("DOCE PESOS 50/100", convertidor.parse(12.5));
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = cultura;
+            }
         }
 
         [Fact]
