@@ -38,6 +38,7 @@ namespace Model.Concrete
             dbEntry.InfoColones = configuracion.InfoColones;
             dbEntry.InfoDolares = configuracion.InfoDolares;
             context.SaveChanges();
+            config = configuracion;
         }
     }
 }

@@ -27,6 +27,10 @@ namespace Model.Tests
                 Assert.Equal("facturas", guardada.CarpetaFactura);
             }
             Assert.Same(configuracion, new EFConfiguracionRepository().getConfiguracion());
+
+            // An update through another repository, with another object, is what is read next.
+            new EFConfiguracionRepository().update(new Configuracion { ConfiguracionId = configuracion.ConfiguracionId, UrlFacturacion = "http://127.0.0.1:9/otra/" });
+            Assert.Equal("http://127.0.0.1:9/otra/", new EFConfiguracionRepository().getConfiguracion().UrlFacturacion);
             configuracion.Produccion = false;
             repositorio.update(configuracion);
         }
