@@ -170,6 +170,10 @@ namespace Model.Services
                             context.SaveChanges();
                         }
                     }
+                    else
+                    {
+                        LogErrores = uploader.LogErrores;
+                    }
                 } else
                 {
                     // LogErrores is still empty at this point, so this leaves only the token's

@@ -159,6 +159,10 @@ namespace Model.Services
                             context.SaveChanges();
                         }
                     }
+                    else
+                    {
+                        LogErrores = uploader.LogErrores;
+                    }
                 } else
                 {
                     LogErrores = LogErrores + tokenHacienda.FailDescription;
