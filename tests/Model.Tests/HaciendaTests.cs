@@ -209,6 +209,8 @@ namespace Model.Tests
             Assert.Equal(filas, new EFDbContext().HistorialFactura.Count());
             Assert.False(await servicio.Consultar(new RegistroHistorial { Clave = "x" }));
             Assert.Equal("Error al obtener token", servicio.LogErrores);
+            var servicioNotas = new NotaCreditoElectronicaServices(new EFEmpresaCRRepository(), new EFConfiguracionRepository());
+            Assert.False(await servicioNotas.Consultar(new RegistroHistorial { Clave = "x" }));
         }
 
         [Fact]
