@@ -106,7 +106,7 @@ namespace Model.Concrete
                     IORCreditMemoLineRet creditMemoRet = oRCreditMemoLineRetList.GetAt(i);
                     var invoicItem = readCreditMemoItem(creditMemoRet);
                     if (!isEmptyOrSubtotal(invoicItem.Concepto)
-                        && (invoicItem.Importe != 0 || invoicItem.Importe != 0))
+                        && invoicItem.Importe != 0)
                     {
                         items.Add(invoicItem);
                     }

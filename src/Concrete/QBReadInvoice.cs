@@ -19,7 +19,7 @@ namespace Model.Concrete
         public static Invoice readInvoiceFromInvoiceRet(IInvoiceRet invoiceRet)
         {
             var invoice = new Invoice();
-            var test = invoiceRet.SalesTaxTotal.GetValue();
+            invoiceRet.SalesTaxTotal.GetValue();
             invoice.Template = invoiceRet.TemplateRef?.FullName?.GetValue() ?? "";
             invoice.RefNumber = QBConversorType.parseToString(invoiceRet.RefNumber);
             invoice.TxnDate = QBConversorType.parseToDate(invoiceRet.TxnDate);
@@ -136,7 +136,7 @@ namespace Model.Concrete
                     IORInvoiceLineRet invoiceRet = invoiceRetList.GetAt(i);
                     var invoicItem = readInvoiceItems(invoiceRet);
                     if (!isEmptyOrSubtotal(invoicItem.Concepto)
-                        && (invoicItem.Importe != 0 || invoicItem.Importe != 0))
+                        && invoicItem.Importe != 0)
                     {
                         items.Add(invoicItem);
                     }

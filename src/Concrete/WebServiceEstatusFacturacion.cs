@@ -43,15 +43,12 @@ namespace Model.Concrete
 
                     // Blocks on .Result inside an async method, so any failure in the request
                     // surfaces through the catch below.
-                    HttpResponseMessage response = http.GetAsync(this.URL_RECEPCION + "recepcion/" + (string)claveConsultar).Result;
+                    HttpResponseMessage response = http.GetAsync(this.URL_RECEPCION + "recepcion/" + claveConsultar).Result;
                     if (response.StatusCode == HttpStatusCode.Accepted || response.StatusCode == HttpStatusCode.OK)
                     {
                         string content = await response.Content.ReadAsStringAsync();
-                        object jsonResponse = content;
-
-                        JsonRespuesta = jsonResponse.ToString();
-                        RespuestaHacienda respuestaHaciendaObj = null;
-                        respuestaHaciendaObj = Newtonsoft.Json.JsonConvert.DeserializeObject<RespuestaHacienda>(JsonRespuesta);
+                        JsonRespuesta = content;
+                        RespuestaHacienda respuestaHaciendaObj = Newtonsoft.Json.JsonConvert.DeserializeObject<RespuestaHacienda>(JsonRespuesta);
                         // An empty respuesta_xml leaves EstadoFactura, EstatusCode and
                         // XmlRespuesta from any earlier call in place, yet the method still
                         // reports success.

@@ -15,10 +15,9 @@ namespace Model.Entities
         {
             MD5 md5 = MD5.Create();
             ASCIIEncoding encoding = new ASCIIEncoding();
-            byte[] stream = null;
             StringBuilder sb = new StringBuilder();
-            stream = md5.ComputeHash(encoding.GetBytes(password));
-            for (int i = 0; i < stream.Length; i++) sb.AppendFormat("{0:x2}", stream[i]);
+            byte[] hash = md5.ComputeHash(encoding.GetBytes(password));
+            for (int i = 0; i < hash.Length; i++) sb.AppendFormat("{0:x2}", hash[i]);
             return sb.ToString();
         }
 

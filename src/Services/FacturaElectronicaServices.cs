@@ -66,7 +66,7 @@ namespace Model.Services
                         registroHistorial.EstadoFactura = $"{webServicesEstatus.EstadoFactura}-{webServicesEstatus.EstatusCode}";
                         registroHistorial.EstatusFactura = $"{webServicesEstatus.EstadoFactura}-{webServicesEstatus.EstatusCode}";
                         registroHistorial.JsonRespuesta = webServicesEstatus.JsonRespuesta;
-                        registroHistorial.RespuestaXml = webServicesEstatus.XmlRespuesta.OuterXml.ToString();
+                        registroHistorial.RespuestaXml = webServicesEstatus.XmlRespuesta.OuterXml;
 
                         Console.WriteLine($"Consultado con exito. Produccion: {isProduccion}");
                     }
@@ -88,10 +88,6 @@ namespace Model.Services
                 LogErrores = $"Error: {e}";
                 Console.WriteLine($"ex: {e}");
                 consultadoConExito = false;
-            }
-            finally
-            {
-
             }
 
 
@@ -261,7 +257,7 @@ namespace Model.Services
 
             registroHistorial.JsonEnvio = respuesta?.JsonEnvio ?? "";
             registroHistorial.JsonRespuesta = respuesta?.JsonRespuesta ?? "";
-            registroHistorial.RespuestaXml = respuesta?.XmlRespuesta?.OuterXml?.ToString() ?? "null"; 
+            registroHistorial.RespuestaXml = respuesta?.XmlRespuesta?.OuterXml ?? "null"; 
             registroHistorial.EstadoFactura = respuesta?.EstadoFactura;
             registroHistorial.EstatusFactura = respuesta?.EstatusFactura;
             registroHistorial.FacturaXml = xml;

@@ -107,7 +107,7 @@ namespace Model.Services
 
             registroHistorial.JsonEnvio = respuesta.JsonEnvio;
             registroHistorial.JsonRespuesta = respuesta.JsonRespuesta;
-            registroHistorial.RespuestaXml = respuesta.XmlRespuesta?.OuterXml?.ToString() ?? "null";
+            registroHistorial.RespuestaXml = respuesta.XmlRespuesta?.OuterXml ?? "null";
             registroHistorial.EstadoFactura = respuesta.EstadoFactura;
             registroHistorial.EstatusFactura = respuesta.EstatusFactura;
             registroHistorial.FacturaXml = xml;

@@ -63,7 +63,7 @@ namespace Model.Services
                         registroHistorial.EstadoFactura = webServicesEstatus.EstadoFactura;
                         registroHistorial.EstatusFactura = webServicesEstatus.EstatusCode;
                         registroHistorial.JsonRespuesta = webServicesEstatus.JsonRespuesta;
-                        registroHistorial.RespuestaXml = webServicesEstatus.XmlRespuesta.OuterXml.ToString();
+                        registroHistorial.RespuestaXml = webServicesEstatus.XmlRespuesta.OuterXml;
                     }
                     else
                     {
@@ -80,10 +80,6 @@ namespace Model.Services
             {
                 LogErrores = $"Error: {e}";
                 consultadoConExito = false;
-            }
-            finally
-            {
-
             }
 
 
@@ -230,7 +226,7 @@ namespace Model.Services
 
             registroHistorial.JsonEnvio = respuesta?.JsonEnvio ?? "";
             registroHistorial.JsonRespuesta = respuesta?.JsonRespuesta ?? "";
-            registroHistorial.RespuestaXml = respuesta?.XmlRespuesta?.OuterXml?.ToString() ?? "null";
+            registroHistorial.RespuestaXml = respuesta?.XmlRespuesta?.OuterXml ?? "null";
             registroHistorial.EstadoFactura = respuesta?.EstadoFactura;
             registroHistorial.EstatusFactura = respuesta?.EstatusFactura;
             registroHistorial.FacturaXml = xml;
