@@ -35,7 +35,7 @@ namespace Model.Concrete
         public FacturaNumerosGenerados createNumeros(CreditMemo creditMemo)
         {
             FacturaNumerosGenerados fng = new FacturaNumerosGenerados();
-            fng.NumeroConsecutivo = getNumeroConsecutivoCrefitMemo();
+            fng.NumeroConsecutivo = getNumeroConsecutivoCreditMemo();
             fng.Clave = getClave(creditMemo.RefNumber, fng.NumeroConsecutivo);
             return fng;
         }
@@ -77,7 +77,7 @@ namespace Model.Concrete
                 secuencial);
             return numeroConsecutivo;
         }
-        private string getNumeroConsecutivoCrefitMemo()
+        private string getNumeroConsecutivoCreditMemo()
         {
             string secuencial = MyHelpers.addZeros(empresa.NumeroComprobanteActualCreditMemo.ToString(), 10);
             string numeroConsecutivo = string.Format("{0}{1}{2}{3}",

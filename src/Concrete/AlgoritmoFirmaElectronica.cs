@@ -36,11 +36,11 @@ namespace Model.Concrete
                 this.document.Save(stream);
                 stream.Position = 0;
                 var doc = xadesService.Sign(stream, parametros);
-                using (var stream1 = new MemoryStream())
+                using (var signedStream = new MemoryStream())
                 {
-                    doc.Save(stream1);
-                    stream1.Position = 0;
-                    xmlFirmado = XDocument.Load(stream1, LoadOptions.PreserveWhitespace);
+                    doc.Save(signedStream);
+                    signedStream.Position = 0;
+                    xmlFirmado = XDocument.Load(signedStream, LoadOptions.PreserveWhitespace);
                 }
             }
                 

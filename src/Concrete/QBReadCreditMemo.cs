@@ -104,11 +104,11 @@ namespace Model.Concrete
                 for (int i = 0; i < oRCreditMemoLineRetList.Count; i++)
                 {
                     IORCreditMemoLineRet creditMemoRet = oRCreditMemoLineRetList.GetAt(i);
-                    var invoicItem = readCreditMemoItem(creditMemoRet);
-                    if (!isEmptyOrSubtotal(invoicItem.Concepto)
-                        && invoicItem.Importe != 0)
+                    var invoiceItem = readCreditMemoItem(creditMemoRet);
+                    if (!isEmptyOrSubtotal(invoiceItem.Concepto)
+                        && invoiceItem.Importe != 0)
                     {
-                        items.Add(invoicItem);
+                        items.Add(invoiceItem);
                     }
                 }
             }
@@ -134,16 +134,16 @@ namespace Model.Concrete
         /// </summary>
         private static InvoiceItem readCreditMemoItem(IORCreditMemoLineRet creditMemoRet)
         {
-            var invoicItem = new InvoiceItem();
-            invoicItem.Cantidad = QBConversorType.parseToDouble(creditMemoRet.CreditMemoLineRet?.Quantity);
-            invoicItem.Unidad = QBConversorType.parseToString(creditMemoRet.CreditMemoLineRet?.UnitOfMeasure);
-            invoicItem.Concepto = QBConversorType.parseToString(creditMemoRet.CreditMemoLineRet?.Desc);
-            invoicItem.PrecioUnitario = QBConversorType.parseToDouble(creditMemoRet.CreditMemoLineRet?.ORRate?.Rate);
-            invoicItem.Importe = QBConversorType.parseToDouble(creditMemoRet.CreditMemoLineRet?.Amount);
-            invoicItem.QuickBookID = QBConversorType.parseToString(creditMemoRet.CreditMemoLineRet?.ItemRef?.FullName);
-            invoicItem.MontoImpuesto = QBConversorType.parseToDouble(creditMemoRet.CreditMemoLineRet?.TaxAmount);
-            invoicItem.SalesTaxCode = QBConversorType.parseToString(creditMemoRet.CreditMemoLineRet?.SalesTaxCodeRef?.FullName);
-            return invoicItem;
+            var invoiceItem = new InvoiceItem();
+            invoiceItem.Cantidad = QBConversorType.parseToDouble(creditMemoRet.CreditMemoLineRet?.Quantity);
+            invoiceItem.Unidad = QBConversorType.parseToString(creditMemoRet.CreditMemoLineRet?.UnitOfMeasure);
+            invoiceItem.Concepto = QBConversorType.parseToString(creditMemoRet.CreditMemoLineRet?.Desc);
+            invoiceItem.PrecioUnitario = QBConversorType.parseToDouble(creditMemoRet.CreditMemoLineRet?.ORRate?.Rate);
+            invoiceItem.Importe = QBConversorType.parseToDouble(creditMemoRet.CreditMemoLineRet?.Amount);
+            invoiceItem.QuickBookID = QBConversorType.parseToString(creditMemoRet.CreditMemoLineRet?.ItemRef?.FullName);
+            invoiceItem.MontoImpuesto = QBConversorType.parseToDouble(creditMemoRet.CreditMemoLineRet?.TaxAmount);
+            invoiceItem.SalesTaxCode = QBConversorType.parseToString(creditMemoRet.CreditMemoLineRet?.SalesTaxCodeRef?.FullName);
+            return invoiceItem;
         }
     }
 }

@@ -134,11 +134,11 @@ namespace Model.Concrete
                 for (int i = 0; i < invoiceRetList.Count; i++)
                 {
                     IORInvoiceLineRet invoiceRet = invoiceRetList.GetAt(i);
-                    var invoicItem = readInvoiceItems(invoiceRet);
-                    if (!isEmptyOrSubtotal(invoicItem.Concepto)
-                        && invoicItem.Importe != 0)
+                    var invoiceItem = readInvoiceItems(invoiceRet);
+                    if (!isEmptyOrSubtotal(invoiceItem.Concepto)
+                        && invoiceItem.Importe != 0)
                     {
-                        items.Add(invoicItem);
+                        items.Add(invoiceItem);
                     }
                 }
             }
@@ -160,23 +160,23 @@ namespace Model.Concrete
         /// </summary>
         private static InvoiceItem readInvoiceItems(IORInvoiceLineRet invoiceRet)
         {
-            var invoicItem = new InvoiceItem();
+            var invoiceItem = new InvoiceItem();
             if (invoiceRet != null && invoiceRet.InvoiceLineRet != null)
             {
                 try
                 {
-                    invoicItem.Cantidad = QBConversorType.parseToDouble( invoiceRet.InvoiceLineRet.Quantity);
-                    invoicItem.Unidad = QBConversorType.parseToString(invoiceRet.InvoiceLineRet.UnitOfMeasure);
-                    invoicItem.Concepto = QBConversorType.parseToString(invoiceRet.InvoiceLineRet.Desc);
-                    invoicItem.PrecioUnitario = QBConversorType.parseToDouble(invoiceRet.InvoiceLineRet.ORRate?.Rate);
-                    invoicItem.Importe = QBConversorType.parseToDouble(invoiceRet.InvoiceLineRet.Amount);                    
-                    invoicItem.QuickBookID = QBConversorType.parseToString(invoiceRet.InvoiceLineRet?.ItemRef?.FullName);
-                    invoicItem.MontoImpuesto = QBConversorType.parseToDouble(invoiceRet.InvoiceLineRet?.TaxAmount);
+                    invoiceItem.Cantidad = QBConversorType.parseToDouble( invoiceRet.InvoiceLineRet.Quantity);
+                    invoiceItem.Unidad = QBConversorType.parseToString(invoiceRet.InvoiceLineRet.UnitOfMeasure);
+                    invoiceItem.Concepto = QBConversorType.parseToString(invoiceRet.InvoiceLineRet.Desc);
+                    invoiceItem.PrecioUnitario = QBConversorType.parseToDouble(invoiceRet.InvoiceLineRet.ORRate?.Rate);
+                    invoiceItem.Importe = QBConversorType.parseToDouble(invoiceRet.InvoiceLineRet.Amount);                    
+                    invoiceItem.QuickBookID = QBConversorType.parseToString(invoiceRet.InvoiceLineRet?.ItemRef?.FullName);
+                    invoiceItem.MontoImpuesto = QBConversorType.parseToDouble(invoiceRet.InvoiceLineRet?.TaxAmount);
                     // Defaults to "" when the line has no sales tax code.
-                    invoicItem.SalesTaxCode = invoiceRet.InvoiceLineRet?.SalesTaxCodeRef?.FullName?.GetValue() ?? "";
-                    Console.WriteLine($"Monto Impuesto: {invoicItem.MontoImpuesto}");
-                    Console.WriteLine($"Sales tax code: {invoicItem.SalesTaxCode}");
-                    Console.WriteLine($"Tarifa: {invoicItem.Tarifa}");
+                    invoiceItem.SalesTaxCode = invoiceRet.InvoiceLineRet?.SalesTaxCodeRef?.FullName?.GetValue() ?? "";
+                    Console.WriteLine($"Monto Impuesto: {invoiceItem.MontoImpuesto}");
+                    Console.WriteLine($"Sales tax code: {invoiceItem.SalesTaxCode}");
+                    Console.WriteLine($"Tarifa: {invoiceItem.Tarifa}");
                 }
                 catch (Exception e)
                 {
@@ -184,7 +184,7 @@ namespace Model.Concrete
                 }
             }
 
-            return invoicItem;
+            return invoiceItem;
         }
 
     }

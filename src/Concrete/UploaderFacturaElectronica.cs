@@ -31,7 +31,7 @@ namespace Model.Concrete
             {
                 // The Recepcion is built before the token check. Missing issuer or receiver
                 // identification therefore fails and is logged even when the token is empty.
-                var recepcion = creatRecepcion(factura, xmlFacturaInBase64);
+                var recepcion = createRecepcion(factura, xmlFacturaInBase64);
 
                 if (!string.IsNullOrEmpty(token))
                 {
@@ -57,7 +57,7 @@ namespace Model.Concrete
             return isUpload;
         }
 
-        private Recepcion creatRecepcion(FacturaElectronica factura, string xmlInBase64)
+        private Recepcion createRecepcion(FacturaElectronica factura, string xmlInBase64)
         {
             var recepcion = new Recepcion();
             var emisor = createEmisor(factura);

@@ -30,7 +30,7 @@ namespace Model.Concrete
             LogErrores = "";
             try
             {
-                var recepcion = creatRecepcion(notaCredito, xmlFacturaInBase64);
+                var recepcion = createRecepcion(notaCredito, xmlFacturaInBase64);
 
                 if (!string.IsNullOrEmpty(token))
                 {
@@ -55,7 +55,7 @@ namespace Model.Concrete
             return isUpload;
         }
 
-        private Recepcion creatRecepcion(NotaCreditoElectronica notaCredito, string xmlInBase64)
+        private Recepcion createRecepcion(NotaCreditoElectronica notaCredito, string xmlInBase64)
         {
             var recepcion = new Recepcion();
             var emisor = createEmisor(notaCredito);

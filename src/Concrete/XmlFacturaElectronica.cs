@@ -38,7 +38,7 @@ namespace Model.Concrete
         /// <param name="xml">el xml en formato string</param>
         /// <returns>retorna un objeto FacturaElectronica</returns>
         public FacturaElectronica createFromXml(String xml){
-            FacturaElectronica objetox=null;
+            FacturaElectronica factura=null;
             StringReader strreader = null;
             XmlSerializer serializador = null;
             XmlTextReader reader = null;
@@ -54,7 +54,7 @@ namespace Model.Concrete
                 // while reading.
                 reader.XmlResolver = null;
                 // Se genera el objeto haciendo uso de la función Deserializando el xml.
-                objetox = (FacturaElectronica)serializador.Deserialize(reader);
+                factura = (FacturaElectronica)serializador.Deserialize(reader);
             }
             catch (Exception e)
             {
@@ -71,7 +71,7 @@ namespace Model.Concrete
                     strreader.Close();
                 }
             }
-            return (objetox);
+            return (factura);
         }
         /// <summary>
         /// Child elements are added in a fixed order, and the same holds in every helper below,
@@ -302,12 +302,12 @@ namespace Model.Concrete
         /// </summary>
         private object getNormativa(FacturaElectronicaNormativa normativa)
         {
-            XElement ResumenFactura = new XElement(nameSpace.namespaceFE +"Normativa");
+            XElement Normativa = new XElement(nameSpace.namespaceFE +"Normativa");
                 XElement NumeroResolucion = new XElement(nameSpace.namespaceFE +"NumeroResolucion", normativa.NumeroResolucion ?? "");
                 XElement FechaResolucion = new XElement(nameSpace.namespaceFE +"FechaResolucion", normativa.FechaResolucion);
-            ResumenFactura.Add(NumeroResolucion);
-            ResumenFactura.Add(FechaResolucion);
-            return ResumenFactura;
+            Normativa.Add(NumeroResolucion);
+            Normativa.Add(FechaResolucion);
+            return Normativa;
         }
     }
 }

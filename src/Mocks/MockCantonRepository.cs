@@ -48,8 +48,8 @@ namespace Model.Mocks
         /// </summary>
         public Canton search(int codigo)
         {
-            var provincia = cantones.Where(p => p.Codigo == codigo).FirstOrDefault();
-            return provincia;
+            var canton = cantones.Where(p => p.Codigo == codigo).FirstOrDefault();
+            return canton;
         }
     }
 }

@@ -202,9 +202,9 @@ namespace Model.Services
             {
 
                 var xmlFactura = new XmlFacturaElectronica();
-                var xmlNotaDeBedito = new XmlNotaDeDebitoCredito();
+                var xmlNotaDeDebito = new XmlNotaDeDebitoCredito();
 
-                XElement xFactura = isNotaDebito ? xmlNotaDeBedito.createXml(facturaElectronica) : xmlFactura.createXml(facturaElectronica);
+                XElement xFactura = isNotaDebito ? xmlNotaDeDebito.createXml(facturaElectronica) : xmlFactura.createXml(facturaElectronica);
 
                 xml = new XDocument(xFactura);
 

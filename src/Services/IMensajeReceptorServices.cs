@@ -11,6 +11,6 @@ namespace Model.Services
     {
         string LogErrores { get; set; }
         Task<RegistroHistorial> Consultar(MensajeReceptor mensajeReceptor);
-        XDocument BuildXml(MensajeReceptor facturaElectronica, bool includeSign = true);
+        XDocument BuildXml(MensajeReceptor mensajeReceptor, bool includeSign = true);
     }
 }

@@ -142,7 +142,7 @@ namespace Model.Services
         /// Any failure yields null. The exception is written only to the console, not to
         /// LogErrores.
         /// </summary>
-        public XDocument BuildXml(MensajeReceptor facturaElectronica, bool includeSign = true)
+        public XDocument BuildXml(MensajeReceptor mensajeReceptor, bool includeSign = true)
         {
             XDocument xml = null;
 
@@ -151,7 +151,7 @@ namespace Model.Services
 
                 var xmlFactura = new XmlMensajeReceptor();
 
-                XElement xFactura = xmlFactura.createXml(facturaElectronica);
+                XElement xFactura = xmlFactura.createXml(mensajeReceptor);
 
                 // Unlike the invoice XML, this document carries an explicit UTF-8, standalone
                 // declaration.
