@@ -37,9 +37,6 @@ namespace Model.Entities
         [JsonProperty("TipoIdentificacion")]
         public string TipoIdentificacion { get; set; }
 
-        /// <summary>
-        /// Not JSON-annotated, so it serializes under its own property name.
-        /// </summary>
         [JsonProperty("numeroIdentificacion")]
         public string numeroIdentificacion { get; set; }
 
